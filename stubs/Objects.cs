@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine: objects, components and the transform hierarchy, written from
 // what the game's scripts and the start call. It is no part of the game.
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine {
 
@@ -15,10 +14,7 @@ namespace UnityEngine {
 		}
 
 		public static GameObject Instantiate (GameObject original) {
-			GameObject copy = original.Clone();
-			copy.name = original.name + "(Clone)";
-			Engine.Awake(copy);
-			return copy;
+			return Instantiate(original, original.transform.position, original.transform.rotation);
 		}
 
 		public static GameObject Instantiate (GameObject original, Vector3 position, Quaternion rotation) {

@@ -47,7 +47,7 @@ public class JobTests {
 		Transform house = Play.Goal();
 		Play.WalkToGoal();
 		Assert.True(Vector3.Distance(house.FindChild("PlayerSpawnPoint").position, Play.Player.position) < 0.2f);
-		Assert.Equal(house.FindChild("NPCSpawnPoint").position.ToString(), Play.Find("Girlfriend(Clone)").transform.position.ToString());
+		Assert.True(Vector3.Distance(house.FindChild("NPCSpawnPoint").position, Play.Find("Girlfriend(Clone)").transform.position) < 0.01f);
 		Assert.NotEqual(house, Play.Goal());
 	}
 
