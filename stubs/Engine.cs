@@ -33,7 +33,7 @@ namespace UnityEngine {
 			loading = true;
 			builder(level);
 			loading = false;
-			foreach(GameObject g in objects.ToArray()) if(g.activeInHierarchy) g.SendMessage("Awake");
+			foreach(GameObject g in objects.ToArray()) if(g.transform.parent == null) Awake(g);
 		}
 
 		/// <summary>Takes an object and its children out of the scene, to be copied by Instantiate.</summary>
