@@ -15,7 +15,7 @@ public class GameOver : MonoBehaviour {
 		// A 1×1 semi-transparent texture stretched across the screen to dim the game behind the
 		// text.
 		blackTrans = new Texture2D(1,1);
-		blackTrans.SetPixel(0, 0, new Color(1f,1f,1f,0.8f));
+		blackTrans.SetPixel(0, 0, new Color(0f,0f,0f,0.8f));
 		blackTrans.Apply();
 	}
 	

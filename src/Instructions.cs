@@ -27,7 +27,7 @@ public class Instructions : MonoBehaviour {
 		// Pauses everything driven by Time.deltaTime until Quit sets the time scale back to 1.
 		Time.timeScale = 0f;
 		blackTrans = new Texture2D(1,1);
-		blackTrans.SetPixel(0, 0, new Color(1f,1f,1f,0.8f));
+		blackTrans.SetPixel(0, 0, new Color(0f,0f,0f,0.8f));
 		blackTrans.Apply();
 	}
 	
