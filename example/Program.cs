@@ -18,11 +18,10 @@ public static class Program {
 		string line;
 		while((line = Console.ReadLine()) != null) {
 			string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-			int frames = 1;
 			if(words.Length > 0 && words[0] == "click") {
 				GUI.click = line.Trim().Substring(5).Trim();
 				Engine.Run(1);
-			} else if(words.Length > 0 && int.TryParse(words[^1], out frames)) {
+			} else if(words.Length > 0 && int.TryParse(words[^1], out int frames)) {
 				Engine.Run(frames, words[..^1]);
 			} else {
 				Engine.Run(1, words);

@@ -114,10 +114,8 @@ public class JobTests {
 
 	[Fact]
 	public void FistFightWonKnocksTheBoyfriendOut () {
-		Play.Start(5);
-		Play.WalkToGoal();
+		Play.Fight();
 		GameObject boyfriend = Play.Find("Boyfriend(Clone)");
-		Play.Until(() => Play.CameraOn("Fight Camera"), 600);
 		Assert.False(Play.CameraOn("Game Camera"));
 		Assert.Contains("Boyfriend health:100", GUI.lines);
 		for(int i = 0; i < 100 && Play.CameraOn("Fight Camera"); i++) Engine.Run(31, "mouse0");

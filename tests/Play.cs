@@ -81,6 +81,13 @@ static class Play {
 		Engine.Run(1);
 	}
 
+	/// <summary>A boyfriend catches the player, and the fight camera comes on.</summary>
+	public static void Fight () {
+		Start(5);
+		WalkToGoal();
+		Until(() => CameraOn("Fight Camera"), 600);
+	}
+
 	/// <summary>A girlfriend catches the player, and the bride she becomes catches him too.</summary>
 	public static GameObject Hitched () {
 		Start(1);

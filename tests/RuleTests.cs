@@ -47,9 +47,7 @@ public class RuleTests {
 
 	[Fact]
 	public void PunchLandsOnlyAfterItsWindUpAndABlockStopsDamage () {
-		Play.Start(5);
-		Play.WalkToGoal();
-		Play.Until(() => Play.CameraOn("Fight Camera"), 600);
+		Play.Fight();
 		Renderer punch = Play.Find("BoyfriendPunch").GetComponent<Renderer>();
 		bool punched = false;
 		for(int i = 0; i < 600; i++, punched |= punch.enabled) Engine.Run(1, "mouse1");
@@ -63,9 +61,7 @@ public class RuleTests {
 
 	[Fact]
 	public void PlayerBelowZeroGetsTheGameOverOverlay () {
-		Play.Start(5);
-		Play.WalkToGoal();
-		Play.Until(() => Play.CameraOn("Fight Camera"), 600);
+		Play.Fight();
 		Play.Until(() => GUI.lines.Contains("[RESTART]"), 6000);
 		Assert.Contains("[RESTART]", GUI.lines);
 		Assert.DoesNotContain(GUI.lines, line => line.StartsWith("Player health"));
@@ -73,9 +69,7 @@ public class RuleTests {
 
 	[Fact]
 	public void ChasersHoldStillDuringAFightAndFiveSecondsAfter () {
-		Play.Start(5);
-		Play.WalkToGoal();
-		Play.Until(() => Play.CameraOn("Fight Camera"), 600);
+		Play.Fight();
 		Play.Player.position = Play.Goal().FindChild("Entrance").position;
 		Engine.Run(1);
 		Transform other = Engine.objects.Last(g => g.name.EndsWith("(Clone)")).transform;
