@@ -36,9 +36,9 @@ public class Property : MonoBehaviour
 		Vector3 propertyPlayerVector = transform.position - player.transform.position;
 		// The house counts as blocking the view when the direction from the player to it is within
 		// 45 degrees of the direction from the player to the camera.
-		Quaternion rot1 = Quaternion.LookRotation(cameraPlayerVector);
-		Quaternion rot2 = Quaternion.LookRotation(propertyPlayerVector);
-		float rotDifference = Quaternion.Angle(rot1, rot2);
+		Quaternion cameraRotation = Quaternion.LookRotation(cameraPlayerVector);
+		Quaternion propertyRotation = Quaternion.LookRotation(propertyPlayerVector);
+		float rotDifference = Quaternion.Angle(cameraRotation, propertyRotation);
 
 		// Determine whether this house is behind the player or not
 		// If it's behind the player, switch to a transparent shader so the player's visible from the camera.
