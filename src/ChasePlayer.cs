@@ -34,8 +34,7 @@ public class ChasePlayer : MonoBehaviour {
 	void CanSeePlayer () {
 		Vector3 vectorToPlayer = player.transform.position - transform.position;
 		RaycastHit hit;
-		bool hasHit = Physics.Raycast(transform.position, vectorToPlayer, out hit);
-		if(hasHit) {
+		if(Physics.Raycast(transform.position, vectorToPlayer, out hit)) {
 			// Only a ray whose first hit is the object named "PlayerCollider" counts as seeing;
 			// any other collider in between blocks sight.
 			canSee = hit.collider.gameObject.name == "PlayerCollider";

@@ -65,7 +65,7 @@ public class GameController : MonoBehaviour {
 		// 0, index 0 is never the first goal.
 		while(newGoalIndex == lastProperty) {
 			// The int overload excludes Count, so the index always stays in range.
-			newGoalIndex = Mathf.FloorToInt(Random.Range(0, properties.Count));
+			newGoalIndex = Random.Range(0, properties.Count);
 		}
 		properties[newGoalIndex].MakeGoal();
 		lastProperty = newGoalIndex;
