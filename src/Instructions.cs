@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Title and instruction pages shown over a paused game. The pages go in order: title, controls,
-/// house, girfriend, bride, boyfriend. Skip or Start resumes play.
+/// house, girlfriend, bride, boyfriend. Skip or Start resumes play.
 /// </summary>
 public class Instructions : MonoBehaviour {
 
@@ -71,9 +71,8 @@ public class Instructions : MonoBehaviour {
 			// Changing the width after x is set makes the right button start 25 pixels left of the
 			// image's right edge.
 			rightButton.width = 125;
-			// The mode string must exactly match the case label "girfriend" below, spelling
-			// included.
-			if(GUI.Button(rightButton, "NEXT", skin.button)) mode = "girfriend";
+			// The mode string must exactly match the case label "girlfriend" below.
+			if(GUI.Button(rightButton, "NEXT", skin.button)) mode = "girlfriend";
 			leftButton.x = imageBox.xMin;
 			leftButton.y = imageBox.yMax + 20;
 			leftButton.width = 125;
@@ -82,7 +81,7 @@ public class Instructions : MonoBehaviour {
 			GUI.Label(labelBox, "The arror marks your\nnext plumbing job.", skin.label);
 			break;
 			
-			case "girfriend":
+			case "girlfriend":
 			// With height 400 and an offset of only 160, the image reaches 240 below the centre,
 			// so the buttons sit low on screen.
 			imageBox = new Rect(Screen.width/2 - 280/2, Screen.height/2 - 320/2,281,400);
