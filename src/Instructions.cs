@@ -71,7 +71,6 @@ public class Instructions : MonoBehaviour {
 			// Changing the width after x is set makes the right button start 25 pixels left of the
 			// image's right edge.
 			rightButton.width = 125;
-			// The mode string must exactly match the case label "girlfriend" below.
 			if(GUI.Button(rightButton, "NEXT", skin.button)) mode = "girlfriend";
 			leftButton.x = imageBox.xMin;
 			leftButton.y = imageBox.yMax + 20;
